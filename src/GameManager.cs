@@ -189,9 +189,11 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public void showConformationwindow(){
+		conformationPanel.SetActive(true);
 	}
 	
 	public void hideConformationWindow(){
+		conformationPanel.SetActive(false);
 	}
 	
 	public void OnOkButtonClicked()

@@ -70,14 +70,15 @@ public class RateMe : MonoBehaviour
             // Create the subject and body strings using our variables. We call
             // WWW.EscapeURL so that we can have spaces and other characters that
             // will be properly converted into their email escaped equivelants.
-            subject = WWW.EscapeURL(subject);
+            // The subject is escaped into a copy, so repeated calls don't escape it twice.
+            string escapedSubject = WWW.EscapeURL(subject);
             // The body is reset before escaping, so repeated calls don't escape it twice.
             body = "Please share your valuable feedback and suggestions so that we can improve the game.";
             body = WWW.EscapeURL(body);
         
             // Open the user's email client. Any iPhone with at least the 3.0 OS
             // should do this right, but they can still just cancel out of it.
-            Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
+            Application.OpenURL("mailto:" + email + "?subject=" + escapedSubject + "&body=" + body);
         }
         else
         {

@@ -211,4 +211,21 @@ public class JobTests {
 		Assert.Equal("TankAnimation1 at (-4, -3, 0) facing 180; TankAnimation2 at (4, -3, 0) facing 180; ChopperAnimation1 at (5, 0, 0) facing 0; "
 			+ "ChopperAnimation2 at (-5, 0, 0) facing 180; Cloud at (0, 0, 0) facing 180", Last(Run("wait 8"), "animations"));
 	}
+
+	[Fact]
+	public void EscapeOnTheMainMenuAsksToQuitCancelHidesItAndOkQuitsKeepingProgress() {
+		Assert.Equal("MainScreen ConformationPanel", Last(Run("key escape"), "screen"));
+		Assert.Equal("MainScreen", Last(Run("click cancel"), "screen"));
+		Assert.Contains("Application: quit", Run(["click play", "tap 1", .. win, "click menu", "click home", "key escape", "click ok"]));
+		game = new Game();
+		Assert.EndsWith("unlocked: 1 2", Last(Run("click play"), "levels"));
+	}
+
+	[Fact]
+	public void RatingTwiceWithOneStarSendsTheSameMail() {
+		Run(["click play", "tap 1", .. win, "click googleReviewMainButton", "click 1"]);
+		var mail = "Application: open mailto:feedback@gamestudio.example?subject=Tank+Wars+Feedback&body=";
+		Assert.Contains(mail, Run("click rate"));
+		Assert.Contains(mail, Run("click rate"));
+	}
 }
