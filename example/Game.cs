@@ -3,8 +3,7 @@
 using UnityEngine;
 
 public class Game {
-	readonly List<GameObject> roots = new(), screens = new(), tiles = new(), animations = new();
-	readonly List<Component> buttons = new(), texts = new(), sprites = new();
+	readonly List<GameObject> roots = new(), screens = new(), tiles = new(), animations = new(), buttons = new(), texts = new(), sprites = new();
 	readonly AudioSource music;
 
 	static void Main() {
@@ -157,20 +156,20 @@ public class Game {
 		var button = Make(name, parent).AddComponent<tk2dUIItem>();
 		button.sendMessageTarget = target;
 		button.SendMessageOnClickMethodName = method;
-		buttons.Add(button);
+		buttons.Add(button.gameObject);
 		return button;
 	}
 
 	tk2dTextMesh Text(string name, GameObject parent, string text) {
 		var mesh = Make(name, parent).AddComponent<tk2dTextMesh>();
 		mesh.text = text;
-		texts.Add(mesh);
+		texts.Add(mesh.gameObject);
 		return mesh;
 	}
 
 	SpriteRenderer Sprite(Component on) {
-		sprites.Add(on.gameObject.AddComponent<SpriteRenderer>());
-		return (SpriteRenderer)sprites.Last();
+		sprites.Add(on.gameObject);
+		return on.gameObject.AddComponent<SpriteRenderer>();
 	}
 
 	static void Box(GameObject on, Vector3 at, Vector3 size) {
@@ -209,8 +208,8 @@ public class Game {
 	void Report() {
 		Console.WriteLine("screen: " + Shown(screens, s => s.name));
 		Console.WriteLine("buttons: " + Shown(buttons, b => b.name));
-		Console.WriteLine("texts: " + Shown(texts, t => t.name + " \"" + ((tk2dTextMesh)t).text + "\""));
-		Console.WriteLine("sprites: " + Shown(sprites, s => s.name + " " + (((SpriteRenderer)s).sprite?.name ?? "blank")));
+		Console.WriteLine("texts: " + Shown(texts, t => t.name + " \"" + t.GetComponent<tk2dTextMesh>().text + "\""));
+		Console.WriteLine("sprites: " + Shown(sprites, s => s.name + " " + (s.GetComponent<SpriteRenderer>().sprite?.name ?? "blank")));
 		Console.WriteLine("levels: " + Shown(tiles, t => t.name) + "; unlocked: "
 			+ string.Join(" ", tiles.Where(t => t.transform.FindChild("lock")?.gameObject.activeSelf != true).Select(t => t.name)));
 		Console.WriteLine("music: " + music.clip?.name + (music.loop ? " looping" : " once") + ", sound " + (music.mute ? "off" : "on"));
@@ -218,6 +217,6 @@ public class Game {
 			? a.name + " at " + a.transform.localPosition + " facing " + a.transform.localEulerAngles.y : a.name + " hidden")));
 	}
 
-	static string Shown<T>(IEnumerable<T> objects, Func<T, string> describe) where T : UnityEngine.Object =>
-		string.Join(" ", objects.Where(o => o is GameObject g ? g.activeInHierarchy : ((Component)(object)o).gameObject.activeInHierarchy).Select(describe));
+	static string Shown(IEnumerable<GameObject> objects, Func<GameObject, string> describe) =>
+		string.Join(" ", objects.Where(o => o.activeInHierarchy).Select(describe));
 }
