@@ -5,7 +5,7 @@ using UnityEngine;
 public class TweenPosition : MonoBehaviour {
 	public Vector3 from, to;
 	public float duration = 1;
-	public bool playing = true;
+	bool playing = true;
 	float factor;
 
 	void Update() {
