@@ -33,11 +33,14 @@ public class GameManager : MonoBehaviour {
 	private int fb=0,ad=0,ap=0,n=0,r=0;
 	public tk2dUIItem nextButton ;
 	public tk2dUIItem menuButton ;
+	private Vector3 menuButtonPosition, menuButtonScale;
 	
 	void Start()
 	{
 
 		instance = this;
+		menuButtonPosition = menuButton.transform.localPosition;
+		menuButtonScale = menuButton.transform.localScale;
 		mainScreen.SetActive(true);
 		SoundManager.instance.playmainMenuBGSound();
 		//tank and heli movement
@@ -136,7 +139,7 @@ public class GameManager : MonoBehaviour {
 		}
 		if(PlayerPrefs.GetInt("playServicesLogin") == 0)
 		{
-			Social.ReportScore(12, leaderBoardId, (bool success) => {
+			Social.ReportScore(ScoreManager.instance != null ? ScoreManager.instance.score : 0, leaderBoardId, (bool success) => {
 			});
 			Social.ShowLeaderboardUI();
 		}
@@ -299,6 +302,10 @@ public class GameManager : MonoBehaviour {
 			Answers.LogCustom (eventName, dictionary);
 			
 			
+		} else {
+			nextButton.gameObject.SetActive(true);
+			menuButton.transform.localPosition = menuButtonPosition;
+			menuButton.transform.localScale = menuButtonScale;
 		}
 		
 		s++;

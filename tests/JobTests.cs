@@ -171,7 +171,8 @@ public class JobTests {
 
 	[Fact]
 	public void LeaderboardSignsInReportsTheScoreAndShowsTheBoard() {
-		Assert.Contains("PlayGames: activated\nSocial: signed in\nSocial: leaderboard YOUR_LEADERBOARD_ID 12\n", Run("click leaderboard"));
+		Assert.Contains("PlayGames: activated\nSocial: signed in\nSocial: leaderboard YOUR_LEADERBOARD_ID 0\n", Run("click leaderboard"));
+		Assert.Contains("Social: leaderboard YOUR_LEADERBOARD_ID 300\n", Run(["click play", "tap 1", .. win, "click menu", "click home", "click leaderboard"]));
 	}
 
 	[Fact]
