@@ -246,19 +246,17 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Component {
-		public Vector3 center;
 		public Vector3 size = new(1, 1, 1);
-		internal Vector3 worldCenter => transform.position + center;
 		internal bool Holds(Vector3 point) =>
-			Math.Abs(point.x - worldCenter.x) <= size.x / 2 && Math.Abs(point.y - worldCenter.y) <= size.y / 2;
+			Math.Abs(point.x - transform.position.x) <= size.x / 2 && Math.Abs(point.y - transform.position.y) <= size.y / 2;
 	}
 
 	public static class Physics {
 		/// <summary>Hits the active box under the ray that is nearest the camera.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit) {
 			var box = GameObject.All().Select(g => g.GetComponent<BoxCollider>())
-				.Where(b => b != null && b.Holds(ray.origin)).OrderBy(b => b.worldCenter.z).FirstOrDefault();
-			hit = new RaycastHit { transform = box?.transform, point = box == null ? default : ray.origin with { z = box.worldCenter.z } };
+				.Where(b => b != null && b.Holds(ray.origin)).OrderBy(b => b.transform.position.z).FirstOrDefault();
+			hit = new RaycastHit { transform = box?.transform, point = box == null ? default : ray.origin with { z = box.transform.position.z } };
 			return box != null;
 		}
 	}
@@ -337,7 +335,7 @@ namespace UnityEngine {
 	/// <summary>Keeps its clip, loop and mute; there is no sound device.</summary>
 	public class AudioSource : Component {
 		public AudioClip clip;
-		public bool loop, mute, isPlaying;
-		public void Play() => isPlaying = true;
+		public bool loop, mute;
+		public void Play() { }
 	}
 }
