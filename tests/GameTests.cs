@@ -3,17 +3,19 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job: the scene that example/ builds, driven with its commands, from no saved progress.
-public class JobTests {
+// The scene that example/ builds, driven with its commands, from no saved progress.
+public class GameTests {
 	const string levelOne = "bombs \"5\" score \"0\" level \"1\"";
 	static readonly string[] win = { "tap enemy1", "tap enemy2", "tap enemy3" };
 	static readonly string[] lose = { "tap ground", "tap ground", "tap ground", "tap ground", "tap ground" };
 	readonly StringWriter output = new();
 	Game game;
 
-	public JobTests() {
+	public GameTests() {
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "playerprefs-" + Guid.NewGuid() + ".txt");
 		Console.SetOut(output);
+		// As in a new process: the scene sets the other singletons, but only gameplay sets this one.
+		ScoreManager.instance = null;
 		game = new Game();
 	}
 
