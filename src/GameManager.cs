@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	
-	public void reEnableBackgroundTanks()
+	public void disableBackgroundTanks()
 	{
 		tank1Background.SetActive(false);
 		tank2Background.SetActive(false);

@@ -75,7 +75,7 @@ public class LevelSelection : MonoBehaviour {
 
 	public void loadLevel(int levelNo){
 		level = selectedLevel;
-		varOfGameManager.reEnableBackgroundTanks();
+		varOfGameManager.disableBackgroundTanks();
 		GameManager.instance.gamePlayData.SetActive(true);
 		// levelNo is 1-based. Level 1 maps to levels[0], and 0 or more than levels.Length throws.
 		currentLoadedLevel = (GameObject)Instantiate(levels[levelNo-1].gameObject, new Vector3(0,0,0), Quaternion.identity);
