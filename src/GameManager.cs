@@ -233,7 +233,7 @@ public class GameManager : MonoBehaviour {
 		SoundManager.instance.playmainMenuBGSound();
 		gamePlayData.SetActive(false);
 		Shooter.instance.RestartLevel(); 
-		LevelSelection.instance.destrotLevel(LevelSelection.instance.selectedLevel);
+		LevelSelection.instance.destroyLevel(LevelSelection.instance.selectedLevel);
 		levelSelectionScene.SetActive(true);
 	}
 	
@@ -252,7 +252,7 @@ public class GameManager : MonoBehaviour {
 		
 		
 		Shooter.instance.RestartLevel();
-		LevelSelection.instance.destrotLevel(LevelSelection.instance.selectedLevel);
+		LevelSelection.instance.destroyLevel(LevelSelection.instance.selectedLevel);
 		LevelSelection.instance.loadLevel(LevelSelection.instance.selectedLevel);
 		
 		r++;
@@ -275,7 +275,7 @@ public class GameManager : MonoBehaviour {
 		txtBombBonus.text = string.Empty + ScoreManager.instance.totalBombs +" X 1000";
 		txtTotalScore.text = string.Empty + (ScoreManager.instance.score + (ScoreManager.instance.totalBombs *1000));
 		txtKilled.text = string.Empty + (ScoreManager.instance.score /100);
-		LevelSelection.instance.destrotLevel(LevelSelection.instance.selectedLevel);
+		LevelSelection.instance.destroyLevel(LevelSelection.instance.selectedLevel);
 		gamePlayData.SetActive(false);
 		completeScene.SetActive(true);
 		
@@ -319,7 +319,7 @@ public class GameManager : MonoBehaviour {
 		txtFailKilled.text = string.Empty + (ScoreManager.instance.score /100);
 		SoundManager.instance.playLevelFailBGSound();
 		
-		LevelSelection.instance.destrotLevel(LevelSelection.instance.selectedLevel);
+		LevelSelection.instance.destroyLevel(LevelSelection.instance.selectedLevel);
 		gamePlayData.SetActive(false);
 		failScene.SetActive(true);
 		

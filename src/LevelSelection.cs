@@ -88,7 +88,7 @@ public class LevelSelection : MonoBehaviour {
 			Shooter.instance.totalEnemies = 2;
 	}
 
-	public void destrotLevel(int levelNo){
+	public void destroyLevel(int levelNo){
 		Destroy(currentLoadedLevel.gameObject);
 	}
 
